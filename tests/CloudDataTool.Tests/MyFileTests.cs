@@ -80,5 +80,13 @@ namespace CloudDataTool.Tests
             MyFile.WriteLog("log line " + dir);
             Assert.Contains(">>log line " + dir + "\r\n", File.ReadAllText("log.txt"));
         }
+
+        [Fact]
+        public void OpenFolderStartsTheFileBrowserStandIn()
+        {
+            var stubs = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../../../stubs"));
+            Environment.SetEnvironmentVariable("PATH", stubs + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
+            MyFile.openFolder(AppContext.BaseDirectory);
+        }
     }
 }
