@@ -5,7 +5,7 @@ using System.Linq;
 namespace CloudDataTool
 {
     /// <summary>
-    /// Holds one stored account. The default Id is 1, and update and delete always target row 1.
+    /// Holds one stored account. The default Id is 1, and update and delete target the row of this Id.
     /// </summary>
     public class User
     {
@@ -39,7 +39,7 @@ namespace CloudDataTool
             var sql = "select id from " + MyTools.GetClassName(this) + " where id=" + this.Id;
             if (SysData.db.HasResult(sql))
             {
-                sql = "Update " + MyTools.GetClassName(this) + " set password='" + EscapeSql(this.Password) + "', name='" + EscapeSql(this.Name) + "',site='"+EscapeSql(this.Site)+"' where id=1";
+                sql = "Update " + MyTools.GetClassName(this) + " set password='" + EscapeSql(this.Password) + "', name='" + EscapeSql(this.Name) + "',site='"+EscapeSql(this.Site)+"' where id=" + this.Id;
             }
             else
             {
@@ -51,7 +51,7 @@ namespace CloudDataTool
         public void Delete()
         {
             string sql;
-            sql = "delete from " + MyTools.GetClassName(this) + " where id=1";
+            sql = "delete from " + MyTools.GetClassName(this) + " where id=" + this.Id;
             SysData.db.ExecuteSql(sql);
         }
 

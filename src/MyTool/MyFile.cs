@@ -13,11 +13,12 @@ namespace MyTool
         /// Reads an INI-like file in which a "[Name]" line opens a section and "key=value" lines
         /// fill it. Lines starting with "//" and blank lines are dropped. Pairs before the first
         /// header are ignored. A repeated header reuses its section, and the first value of a key
-        /// in a section wins.
+        /// in a section wins. A read error gives null.
         /// </summary>
         public static Dictionary<string, Dictionary<string, string>> ReadKeyDicValuesFromConfig(string path)
         {
             var lines = ReadLines(path, "//");
+            if (lines == null) return null;
             //设备组匹配
             var deviceRegex = new Regex(@"^\[([\w]+)\]$");
             //属性
@@ -70,7 +71,7 @@ namespace MyTool
                 if (System.IO.File.Exists(path))
                 {
                     // Encoding.Default is the system ANSI code page on .NET Framework.
-                    System.IO.StreamReader reader = new System.IO.StreamReader(path, System.Text.Encoding.Default);
+                    using System.IO.StreamReader reader = new System.IO.StreamReader(path, System.Text.Encoding.Default);
                     string line;
                     while ((line = reader.ReadLine()) != null)
                     {
@@ -117,7 +118,7 @@ namespace MyTool
             {
                 if (File.Exists(path))
                 {
-                    System.IO.StreamReader reader = new System.IO.StreamReader(path, System.Text.Encoding.Default);
+                    using System.IO.StreamReader reader = new System.IO.StreamReader(path, System.Text.Encoding.Default);
                     string line;
                     while ((line = reader.ReadLine()) != null)
                     {
@@ -172,7 +173,7 @@ namespace MyTool
             encoding = encoding == null ? Encoding.Default : encoding;
             if (path != null && File.Exists(path))
             {
-                var reader = new StreamReader(path, encoding);
+                using var reader = new StreamReader(path, encoding);
                 var s = reader.ReadToEnd();
                 reader.Close();
                 return s;
@@ -265,9 +266,9 @@ namespace MyTool
         {
             // Reads the whole file into memory at once. A missing file throws
             // FileNotFoundException.
-            FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read);
-            BinaryReader r = new BinaryReader(fs);
-            uint fileLength = (uint)fs.Length;
+            using FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read);
+            using BinaryReader r = new BinaryReader(fs);
+            long fileLength = fs.Length;
             if (fileLength > Int32.MaxValue)
             {
                 throw new Exception("File length is too long,please use other method to read!");

@@ -55,6 +55,14 @@ namespace CloudDataTool.Tests
             Assert.Equal("s1", user.Site);
             Assert.Equal(1, SysData.db.QueryBySql("select * from User").Rows.Count);
 
+            // Another account's row is updated and deleted by its own Id, leaving row 1 as it was.
+            new User("bob", "pw", 2).Save();
+            new User("eve", "pw2", 2).Save();
+            Assert.Equal("eve", User.Query("2").Name);
+            new User("eve", "pw2", 2).Delete();
+            Assert.Null(User.Query("2"));
+            Assert.Equal("o'neil", User.Query().Name);
+
             user.Delete();
             Assert.Null(User.Query());
         }
