@@ -8,7 +8,8 @@ using Xunit;
 namespace CloudDataTool.Tests
 {
     /// <summary>
-    /// Jobs 10 and 11, in a folder of their own under the system's temp folder.
+    /// Reading and writing config and data files, in a folder of their own under the system's
+    /// temp folder.
     /// </summary>
     public class MyFileTests : IDisposable
     {

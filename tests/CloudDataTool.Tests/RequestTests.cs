@@ -3,7 +3,7 @@ using Xunit;
 namespace CloudDataTool.Tests
 {
     /// <summary>
-    /// Jobs 5 to 9: the cloud's requests, the login answer and time periods.
+    /// The cloud's requests, the login answer and time periods.
     /// </summary>
     public class RequestTests
     {

@@ -6,8 +6,9 @@ using Xunit;
 namespace CloudDataTool.Tests
 {
     /// <summary>
-    /// Jobs 1 to 4. Each test starts from a fresh SysData.Init() on a new config/data.sqlite; the
-    /// tests of one class run one after another, and no other class touches SysData.
+    /// The stored account, interface names and settings. Each test starts from a fresh
+    /// SysData.Init() on a new config/data.sqlite; the tests of one class run one after another,
+    /// and no other class touches SysData.
     /// </summary>
     public class StoreTests
     {
