@@ -23,13 +23,13 @@ namespace CloudDataTool
 
         [SqliteColumn(Type = "INTEGER PRIMARY KEY")]
         public int Id { get; set; }
-        [SqliteColumn(Type = "VARCHAR(32)")]
+        [SqliteColumn(Type = SqliteColumn.VARCHAR32)]
         public string Name { get; set; }
-        [SqliteColumn(Type = "VARCHAR(32)")]
+        [SqliteColumn(Type = SqliteColumn.VARCHAR32)]
         public string Password { get; set; }
-        [SqliteColumn(Type = "VARCHAR(32)")]
+        [SqliteColumn(Type = SqliteColumn.VARCHAR32)]
         public string Site { get; set; }
-        [SqliteColumn(Type = "VARCHAR(32)")]
+        [SqliteColumn(Type = SqliteColumn.VARCHAR32)]
         public string CreateTime { get; set; }
 
         public void Save()
