@@ -92,7 +92,6 @@ namespace MyTool
                             }
                         }
                     }
-                    reader.Close();
                 }
 
             }
@@ -126,7 +125,6 @@ namespace MyTool
                         if (noBlankLine && line.Trim().Length == 0) continue;
                         lines.Add(line);
                     }
-                    reader.Close();
                 }
             }
             catch (Exception)
@@ -174,9 +172,7 @@ namespace MyTool
             if (path != null && File.Exists(path))
             {
                 using var reader = new StreamReader(path, encoding);
-                var s = reader.ReadToEnd();
-                reader.Close();
-                return s;
+                return reader.ReadToEnd();
             }
             return null;
         }
@@ -275,10 +271,7 @@ namespace MyTool
             }
             else
             {
-                byte[] fileBytes = r.ReadBytes((Int32)fileLength);
-                r.Close();
-                fs.Close();
-                return fileBytes;
+                return r.ReadBytes((Int32)fileLength);
             }
         }
         /// <summary>
